@@ -156,8 +156,6 @@ public class BossMush_Controller : MonoBehaviour
         if (boss_hitKey == 1)      // 喰らったら
         {
             boss_damage_Delta += Time.deltaTime;
-            // After the 0.2 s flash clears the hit flag, the death timer stops advancing until
-            // another hit sets it again.
             if (boss_damage_Delta >= 0.2f)
             {
                 Boss_SpriteRender.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);   // 色を元に戻す
@@ -166,18 +164,18 @@ public class BossMush_Controller : MonoBehaviour
                 boss_hitKey = 0;
                 boss_damage_Delta = 0;
             }
+        }
 
-            // 死亡に関してのページ
-            if (boss_deathKey == 1)      // 死亡したら
+        // 死亡に関してのページ
+        if (boss_deathKey == 1)      // 死亡したら
+        {
+            boss_death_Delta += Time.deltaTime;
+
+            if (boss_death_Delta >= 0.05f)
             {
-                boss_death_Delta += Time.deltaTime;
-
-                if (boss_death_Delta >= 0.05f)
-                {
-                    boss_deathKey = 0;
-                    Destroy(gameObject);
-                    boss_death_Delta = 0;
-                }
+                boss_deathKey = 0;
+                Destroy(gameObject);
+                boss_death_Delta = 0;
             }
         }
 

@@ -181,4 +181,130 @@ public class JobTests
         Engine.Run(25);
         Assert.Empty(All("death_particle"));
     }
+
+    [Fact]
+    public void J7_TheMushroomFacesThePlayerThrowsSporesAndDiesOfEightBullets()
+    {
+        var mush = GameObject.Find("mushroom_move1");
+        Assert.True(RunUntil(() => Near("mushroom_move1", 4.5f), KeyCode.RightArrow));
+        var first = Assert.Single(All("mush_spore"));
+        Assert.Equal(mush.transform.position.x, first.transform.position.x);
+        Engine.Run(90);
+        Assert.Equal(3f, mush.transform.localScale.x);
+        Engine.Run(80);
+        Assert.Equal(3f, mush.transform.localScale.x);
+        Assert.Single(All("mush_spore"));
+        Engine.Run(20);
+        Assert.Equal(2, All("mush_spore").Length);
+        Engine.Run(60);
+        Assert.DoesNotContain(first, Engine.Objects);
+
+        Shoot(8, 10);
+        Engine.Run(15);
+        Assert.Null(GameObject.Find("mushroom_move1"));
+        var particle = All("death_particle").First().transform.position;
+        Assert.True(Mathf.Abs(particle.x - mush.transform.position.x) < 0.2f);
+    }
+
+    [Fact]
+    public void J8_TheBossPatrolsThrowsSporesWhereverThePlayerIsAndCharges()
+    {
+        var boss = GameObject.Find("boss_mushroom_move1").transform;
+        Engine.Run(250);
+        var first = Assert.Single(All("boss_spore"));
+        Assert.True(Mathf.Abs(first.transform.position.x - boss.position.x) < 0.2f);
+        Assert.True(Velocity("boss_mushroom_move1").x > 0f);
+        Engine.Run(240);
+        Assert.Equal(2, All("boss_spore").Length);
+        Engine.Run(150);
+        Assert.True(Velocity("boss_mushroom_move1").x < 0f);
+        Engine.Run(100);
+        Assert.DoesNotContain(first, Engine.Objects);
+        Assert.Equal(2, All("boss_spore").Length);
+
+        Assert.True(RunUntil(() => Near("boss_mushroom_move1", 3f), KeyCode.RightArrow));
+        Assert.True(RunUntil(() => Velocity("boss_mushroom_move1").x < -1f));
+    }
+
+    [Fact]
+    public void J8_ThirtyBulletsKillTheBossEvenWhenTheyComeEveryTenFrames()
+    {
+        Assert.True(RunUntil(() => Near("boss_mushroom_move1", 3f), KeyCode.RightArrow));
+        Engine.Run(30);
+        Shoot(29, 10);
+        Assert.NotNull(GameObject.Find("boss_mushroom_move1"));
+        Shoot(1, 10);
+        Engine.Run(5);
+        Assert.Null(GameObject.Find("boss_mushroom_move1"));
+        Assert.NotEmpty(All("death_particle"));
+    }
+
+    [Fact]
+    public void J9_TheBatFlapsEveryFifthOfASecondAndTurnsEveryThreeSeconds()
+    {
+        var bat = GameObject.Find("Bat").transform;
+        Engine.Run(1);
+        int flaps = 0;
+        for (int i = 0; i < 60; i++)
+        {
+            float vy = Velocity("Bat").y;
+            Engine.Run(1);
+            flaps += Velocity("Bat").y > vy ? 1 : 0;
+        }
+        Assert.Equal(5, flaps);
+        Engine.Run(110);
+        Assert.True(Velocity("Bat").x > 0f);
+        Assert.Equal(-3f, bat.localScale.x);
+        Engine.Run(30);
+        Assert.True(Velocity("Bat").x < 0f);
+        Assert.Equal(3f, bat.localScale.x);
+        Engine.Run(600);
+        Assert.True(bat.position.y > 2f);
+    }
+
+    [Fact]
+    public void J10_TouchingEnemy1CostsOneHpAndTintsThePlayerRedForHalfASecond()
+    {
+        var label = GameObject.Find("Player_hp").GetComponent<Text>();
+        Engine.Run(1);
+        Assert.Equal("HP 30/30", label.text);
+        Assert.True(RunUntil(() => Hp < 30f, KeyCode.RightArrow));
+        Assert.Equal(29f, Hp);
+        Assert.Equal("HP 29/30", label.text);
+        Assert.Equal(1, Sounds("damage_SE"));
+        Assert.True(Red(Player.gameObject));
+        Engine.Run(28);
+        Assert.True(Red(Player.gameObject));
+        Engine.Run(1);
+        Assert.False(Red(Player.gameObject));
+    }
+
+    [Fact]
+    public void J10_TheMushroomItsSporesAndTheBossCostOneHpEachAndAHitAtZeroRefills()
+    {
+        Assert.Equal(1f, LostOnReaching("Enemy1", 0.625f));
+        Assert.Equal(1f, LostOnReaching("mush_spore", 1.75f));
+        Assert.Equal(1f, LostOnReaching("mushroom_move1", 0.7f));
+        Assert.Equal(1f, LostOnReaching("boss_mushroom_move1", 0.805f));
+
+        var hpBar = GameObject.Find("GameDirector").GetComponent<HPBarCtrl>();
+        while (hpBar.Player_Hp > 0f)
+        {
+            hpBar.HP_Decrease();
+        }
+        hpBar.HP_Decrease();
+        Assert.Equal(30f, Hp);
+    }
+
+    [Fact]
+    public void J11_WalkingIntoTheFairyFromTheStartScoresTen()
+    {
+        Console.SetIn(new StringReader("1\n30 Left\n10\n"));
+        Program.Main();
+        var text = output.ToString();
+        Assert.Contains("frame 1: HP 30/30 | Score: 0 | slider 30", text);
+        Assert.Equal(1, Sounds("get_SE"));
+        Assert.Contains("frame 41: HP 30/30 | Score: 10 |", text);
+        Assert.DoesNotContain("Fariy", text.Substring(text.IndexOf("frame 31")));
+    }
 }

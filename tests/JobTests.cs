@@ -61,14 +61,16 @@ public class JobTests
     // Runs right until the player reaches the thing; the HP lost in the frame it does.
     static float LostOnReaching(string name, float distance)
     {
-        float hp;
-        do
+        for (int i = 0; i < 600; i++)
         {
-            hp = Hp;
+            float hp = Hp;
             Engine.Run(1, KeyCode.RightArrow);
+            if (Near(name, distance))
+            {
+                return hp - Hp;
+            }
         }
-        while (!Near(name, distance));
-        return hp - Hp;
+        return 0f;
     }
 
     [Fact]

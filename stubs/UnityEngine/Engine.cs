@@ -66,9 +66,11 @@ namespace UnityEngine
         {
             frame++;
             now += Time.deltaTime;
-            var due = timed.FindAll(d => d.due <= now + Epsilon);
-            timed.RemoveAll(d => d.due <= now + Epsilon);
-            due.ForEach(d => Remove(d.obj));
+            foreach (var d in timed.FindAll(d => d.due <= now + Epsilon))
+            {
+                timed.Remove(d);
+                Remove(d.obj);
+            }
 
             Input.down = new HashSet<KeyCode>(keys.Where(k => !Input.held.Contains(k)));
             Input.held = new HashSet<KeyCode>(keys);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns the death particle at the root boss object's position on each frame the boss reports its
+/// Spawns the death particle at the root boss object's position once, when the boss reports its
 /// death key as 1.
 /// </summary>
 public class Boss_DeathDirector : MonoBehaviour
@@ -29,14 +29,15 @@ public class Boss_DeathDirector : MonoBehaviour
     void Update()
     {
         b_mushScript.mush_GetdeathKeys();
-        // The death key stays 1 for about 0.05 s before the boss destroys itself, so several
-        // frames may each spawn a particle.
+        // The death key stays 1 for about 0.05 s before the boss destroys itself, so the director
+        // removes itself after the one particle.
         if (b_mushScript.mush_GetdeathKeys() == 1)
         {
             // 死亡時のアニメーション生成
             Vector3 pos = _parent.transform.position;
             GameObject effect = Instantiate(DeathParticle);
             effect.transform.position = new Vector3(pos.x, pos.y, 0.0f);
+            Destroy(gameObject);
         }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns a death particle at the root enemy's position on each frame its death key reads 1.
+/// Spawns a death particle at the root enemy's position once, when its death key reads 1.
 /// </summary>
 public class E1_DeathDirector : MonoBehaviour
 {
@@ -27,14 +27,15 @@ public class E1_DeathDirector : MonoBehaviour
     void Update()
     {
         e1_Script.e1_GetdeathKeys();
-        // The key is 1 for the frames until the enemy destroys itself about 0.05 s later, so more
-        // than one particle can appear.
+        // The key is 1 for the frames until the enemy destroys itself about 0.05 s later, so the
+        // director removes itself after the one particle.
         if (e1_Script.e1_GetdeathKeys() == 1)
         {
             // 死亡時のアニメーション生成
             Vector3 pos = _parent.transform.position;
             GameObject effect = Instantiate(DeathParticle);
             effect.transform.position = new Vector3(pos.x, pos.y, 0.0f);
+            Destroy(gameObject);
         }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns the death particle at the root ordinary mushroom's position on frames its death key reads
+/// Spawns the death particle at the root ordinary mushroom's position once, when its death key reads
 /// 1.
 /// </summary>
 public class Mush_DeathDirector : MonoBehaviour
@@ -34,14 +34,15 @@ public class Mush_DeathDirector : MonoBehaviour
     void Update()
     {
         n_mushScript.mush_GetdeathKeys();
-        // The key stays 1 for about 0.05 s before the mushroom destroys itself, so several
-        // particles may spawn.
+        // The key stays 1 for about 0.05 s before the mushroom destroys itself, so the director
+        // removes itself after the one particle.
         if (n_mushScript.mush_GetdeathKeys() == 1)
         {
             // 死亡時のアニメーション生成
             Vector3 pos = _parent.transform.position;
             GameObject effect = Instantiate(DeathParticle);
             effect.transform.position = new Vector3(pos.x, pos.y, 0.0f);
+            Destroy(gameObject);
         }
     }
 }

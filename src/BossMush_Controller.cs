@@ -96,8 +96,6 @@ public class BossMush_Controller : MonoBehaviour
     // 当たった時に跳ね返る
     void OnCollisionEnter2D(Collision2D collision)
     {
-        var speedx = Mathf.Abs(rigid2D.velocity.x);
-
         if (collision.gameObject.tag == "Player")
         {
             // Knockback opposite to facing at 0.6 of 230 force.
@@ -189,9 +187,6 @@ public class BossMush_Controller : MonoBehaviour
         // ボスとプレイヤーの距離の算出
         var end = player.transform.position;
         Vector3 distance = end - transform.position;
-
-        // Not used after this point.
-        Vector3 Length = new Vector3(distance.x, 0, 0);
 
         // ボスとプレイヤーの距離の絶対値で処理
         if (Mathf.Abs(distance.x) <= 3)

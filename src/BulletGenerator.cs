@@ -81,7 +81,7 @@ public class BulletGenerator : MonoBehaviour
             Vector3 anotherTransform = anotherObject.transform.position;
 
             // プレハブからインスタンスを生成
-            GameObject bullet = Instantiate(bulletPrefab) as GameObject;
+            GameObject bullet = Instantiate(bulletPrefab);
 
             //Unitychan手の位置xy座標おくる
             bullet.transform.position = new Vector3(anotherTransform.x, anotherTransform.y + 0.08f, 0);

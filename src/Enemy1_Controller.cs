@@ -80,8 +80,6 @@ public class Enemy1_Controller : MonoBehaviour
     // 当たった時に跳ね返る
     void OnCollisionEnter2D(Collision2D collision)
     {
-        var speedx = Mathf.Abs(rigid2D.velocity.x);
-
         if (collision.gameObject.tag == "Player")
         {
             // Pushes back opposite to the current move key, at 0.6 of the knockback force (138).

@@ -79,8 +79,6 @@ public class Mush_Controller : MonoBehaviour
     // 当たった時に跳ね返る
     void OnCollisionEnter2D(Collision2D collision)
     {
-        var speedx = Mathf.Abs(rigid2D.velocity.x);
-
         if (collision.gameObject.tag == "Player" )
         {
             // Knockback uses 0.2 of 230 force, lighter than the other enemies.
@@ -175,9 +173,6 @@ public class Mush_Controller : MonoBehaviour
         var end = player.transform.position;
         Vector3 distance = end - transform.position;
 
-        // Not used after this point.
-        Vector3 Length = new Vector3(distance.x, 0, 0);
-
         // キノコとプレイヤーの距離の絶対値で処理
         if (Mathf.Abs(distance.x) <= 4.5)
         {
@@ -191,9 +186,6 @@ public class Mush_Controller : MonoBehaviour
         if (mush_ActionKey == 0)
         {
             mush_AudioKey = 0;
-
-            // コンポーネントに格納されている速度を取得
-            var speedx = Mathf.Abs(rigid2D.velocity.x);
 
             //常時左右に向きを変えておく
             if (mush_move_Delta > 1.5f)
@@ -212,9 +204,6 @@ public class Mush_Controller : MonoBehaviour
             mush_attack_Delta += Time.deltaTime;
             // spore_deltaの増加
             mush_spore_Delta += Time.deltaTime;
-
-            // コンポーネントに格納されている速度を取得
-            var speedx = Mathf.Abs(rigid2D.velocity.x);
 
             // 出現位置調整用の変数
             Vector3 pos = transform.position;

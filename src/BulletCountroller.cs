@@ -38,9 +38,9 @@ public class BulletCountroller : MonoBehaviour
         rigid2D = GetComponent<Rigidbody2D>();
 
         // BulletGeneratorの取得
-        GameObject anotherObject = GameObject.Find("BulletGenerator");
+        GameObject generator = GameObject.Find("BulletGenerator");
 
-        bulletScript = anotherObject.GetComponent<BulletGenerator>();
+        bulletScript = generator.GetComponent<BulletGenerator>();
 
 
 

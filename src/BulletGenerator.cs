@@ -9,7 +9,7 @@ public class BulletGenerator : MonoBehaviour
     public PlayerController anotherScript;
 
 
-    GameObject anotherObject;
+    GameObject player;
 
     // プレハブを格納する変数
     public GameObject bulletPrefab;
@@ -37,9 +37,9 @@ public class BulletGenerator : MonoBehaviour
         // Rigidbody2Dを取得
         rigid2D = GetComponent<Rigidbody2D>();
 
-        anotherObject = GameObject.Find("Unitychan_Hundgun1_1");
+        player = GameObject.Find("Unitychan_Hundgun1_1");
 
-        anotherScript = anotherObject.GetComponent<PlayerController>();
+        anotherScript = player.GetComponent<PlayerController>();
 
     }
 
@@ -78,13 +78,13 @@ public class BulletGenerator : MonoBehaviour
 
 
             //プレイヤー位置のxy座標を取得
-            Vector3 anotherTransform = anotherObject.transform.position;
+            Vector3 playerPos = player.transform.position;
 
             // プレハブからインスタンスを生成
             GameObject bullet = Instantiate(bulletPrefab);
 
             //Unitychan手の位置xy座標おくる
-            bullet.transform.position = new Vector3(anotherTransform.x, anotherTransform.y + 0.08f, 0);
+            bullet.transform.position = new Vector3(playerPos.x, playerPos.y + 0.08f, 0);
 
             bullet_Delta = 0.0f;
         }

@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, each driven with keys through the scene that example/ builds.
+/// The jobs of the game, each driven with keys through the scene that example/ builds.
 /// </summary>
 public class JobTests
 {
@@ -74,7 +74,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_ArrowsRunThePlayerAndTurnItsSprite()
+    public void ArrowsRunThePlayerAndTurnItsSprite()
     {
         Engine.Run(30, KeyCode.RightArrow);
         Assert.True(Player.position.x > 2f);
@@ -86,7 +86,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_UpJumpsOnlyFromStandingAndThePlayerLands()
+    public void UpJumpsOnlyFromStandingAndThePlayerLands()
     {
         Engine.Run(1);
         Engine.Run(1, KeyCode.UpArrow);
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_ZFiresOneBulletFromTheHandTheWayThePlayerFaces()
+    public void ZFiresOneBulletFromTheHandTheWayThePlayerFaces()
     {
         Engine.Run(1);
         Engine.Run(1, KeyCode.Z);
@@ -126,7 +126,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_TheCameraFollowsThePlayer()
+    public void TheCameraFollowsThePlayer()
     {
         Engine.Run(40, KeyCode.RightArrow);
         Engine.Run(1, KeyCode.UpArrow);
@@ -137,7 +137,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_Enemy1PatrolsThenWarnsAndChargesTheNearPlayer()
+    public void Enemy1PatrolsThenWarnsAndChargesTheNearPlayer()
     {
         Engine.Run(140);
         Assert.True(Velocity("Enemy1").x > 0f);
@@ -160,7 +160,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_EightBulletsKillEnemy1()
+    public void EightBulletsKillEnemy1()
     {
         var enemy = GameObject.Find("Enemy1");
         Engine.Run(30, KeyCode.RightArrow);
@@ -185,7 +185,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_TheMushroomFacesThePlayerThrowsSporesAndDiesOfEightBullets()
+    public void TheMushroomFacesThePlayerThrowsSporesAndDiesOfEightBullets()
     {
         var mush = GameObject.Find("mushroom_move1");
         Assert.True(RunUntil(() => Near("mushroom_move1", 4.5f), KeyCode.RightArrow));
@@ -209,7 +209,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_TheBossPatrolsThrowsSporesWhereverThePlayerIsAndCharges()
+    public void TheBossPatrolsThrowsSporesWhereverThePlayerIsAndCharges()
     {
         var boss = GameObject.Find("boss_mushroom_move1").transform;
         Engine.Run(250);
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_ThirtyBulletsKillTheBossEvenWhenTheyComeEveryTenFrames()
+    public void ThirtyBulletsKillTheBossEvenWhenTheyComeEveryTenFrames()
     {
         Assert.True(RunUntil(() => Near("boss_mushroom_move1", 3f), KeyCode.RightArrow));
         Engine.Run(30);
@@ -242,7 +242,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_TheBatFlapsEveryFifthOfASecondAndTurnsEveryThreeSeconds()
+    public void TheBatFlapsEveryFifthOfASecondAndTurnsEveryThreeSeconds()
     {
         var bat = GameObject.Find("Bat").transform;
         Engine.Run(1);
@@ -265,7 +265,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_TouchingEnemy1CostsOneHpAndTintsThePlayerRedForHalfASecond()
+    public void TouchingEnemy1CostsOneHpAndTintsThePlayerRedForHalfASecond()
     {
         var label = GameObject.Find("Player_hp").GetComponent<Text>();
         Engine.Run(1);
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_TheMushroomItsSporesAndTheBossCostOneHpEachAndAHitAtZeroRefills()
+    public void TheMushroomItsSporesAndTheBossCostOneHpEachAndAHitAtZeroRefills()
     {
         Assert.Equal(1f, LostOnReaching("Enemy1", 0.625f));
         Assert.Equal(1f, LostOnReaching("mush_spore", 1.75f));
@@ -299,7 +299,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_WalkingIntoTheFairyFromTheStartScoresTen()
+    public void WalkingIntoTheFairyFromTheStartScoresTen()
     {
         Console.SetIn(new StringReader("1\n30 Left\n10\n"));
         Program.Main();

@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine's frame loop, not the engine: example/ builds a scene and
-// runs it here frame by frame, as ../shared/JOBS.md describes.
+// runs it here frame by frame.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
